@@ -34,6 +34,7 @@ public class GameStatus : MonoBehaviour
         curHealth = playerHealth;
         score = 0;
         healthBar = GameObject.Find("HUD");
+        healthBar.GetComponent<HealthBar>().SetHealth(curHealth);
     }
 
     // Update is called once per frame

@@ -6,7 +6,8 @@ public class ResetGame : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-
+        gameStatus = GameObject.Find("Game Status");
+        gameStatus.GetComponent<GameStatus>().Reset();
 
     }
 
