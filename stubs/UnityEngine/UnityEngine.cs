@@ -313,7 +313,7 @@ public static class Loop
     {
         Time.deltaTime = deltaTime;
         Time.time += deltaTime;
-        foreach (var b in All<MonoBehaviour>().Where(b => !b.started))
+        foreach (var b in All<MonoBehaviour>().Where(x => !x.started))
         {
             b.started = true;
             b.Send("Start");
