@@ -195,6 +195,7 @@ public class Transform : Component
 public class MonoBehaviour : Component
 {
     internal bool started;
+    internal bool Live => this != null && gameObject.activeSelf;
 
     public void StartCoroutine(IEnumerator routine) => Loop.Resume(this, routine);
 
@@ -213,7 +214,7 @@ public class MonoBehaviour : Component
     // messages are found by name, public or private
     internal void Send(string methodName, object value = null)
     {
-        if (this == null || !gameObject.activeSelf)
+        if (!Live)
             return;
         var m = GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
         m?.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
@@ -324,7 +325,7 @@ public static class Loop
         foreach (var w in waiting.Where(w => Time.time >= w.at).ToList())
         {
             waiting.Remove(w);
-            if (w.owner != null && w.owner.gameObject.activeSelf)
+            if (w.owner.Live)
                 Resume(w.owner, w.routine);
         }
         Each("LateUpdate");
