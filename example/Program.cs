@@ -74,7 +74,7 @@ public static class Program
 
         l.spawner = Make("Spawner");
         l.spawner.transform.position = new Vector3(12, 0, 0);
-        var spawner = l.spawner.AddComponent<SpawnerScript>();
+        var spawner = l.spawner.AddComponent<Spawner>();
         spawner.spawnTime = 3;
         spawner.enemy = l.enemy;
         spawner.spawnPoint = l.spawner.transform;

@@ -183,7 +183,7 @@ public class GameTests
         for (int i = 0; i < 3; i++)
             enemy.SendMessage("OnTriggerEnter", Hurtbox);
         Run(0.125f);
-        Assert.Equal((4, 10, 0), (Scene, Status.curHealth, Status.score));
+        Assert.Equal((4, 10, 0, 1f), (Scene, Status.curHealth, Status.score, l.hud.GetComponent<Image>().fillAmount));
     }
 
     [Fact]
@@ -290,6 +290,6 @@ public class GameTests
         Status.HurtPlayer(4);
         new GameObject("Reset").AddComponent<ResetGame>();
         Run(0.125f);
-        Assert.Equal((0, 10), (Status.score, Status.curHealth));
+        Assert.Equal((0, 10, 1f), (Status.score, Status.curHealth, l.hud.GetComponent<Image>().fillAmount));
     }
 }

@@ -46,6 +46,7 @@ public class GameStatus : MonoBehaviour
             SceneManager.LoadScene(4);
             curHealth = playerHealth;
             score = 0;
+            healthBar.GetComponent<HealthBar>().SetHealth(curHealth);
 
             Debug.Log("Health has reached 0.");
         }  
@@ -74,6 +75,7 @@ public class GameStatus : MonoBehaviour
     {
         score = 0;
         curHealth = playerHealth;
+        healthBar.GetComponent<HealthBar>().SetHealth(curHealth);
     }
 
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SpawnerScript : MonoBehaviour
+public class Spawner : MonoBehaviour
 {
     public float spawnTime;
     public GameObject enemy;
