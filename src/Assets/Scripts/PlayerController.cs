@@ -26,10 +26,10 @@ public class PlayerController : MonoBehaviour
     {
         // player will aim towards the mouse
         Ray cameraRay = mainCamera.ScreenPointToRay(Input.mousePosition);
-        Plane GroundPlainOnWhichIMoust = new Plane(Vector3.up, Vector3.zero);
+        Plane groundPlane = new Plane(Vector3.up, Vector3.zero);
         float rayLength;
 
-        if (GroundPlainOnWhichIMoust.Raycast(cameraRay, out rayLength))
+        if (groundPlane.Raycast(cameraRay, out rayLength))
         {
             Vector3 pointToShoot = cameraRay.GetPoint(rayLength);
             Debug.DrawLine(cameraRay.origin, pointToShoot, Color.blue);
