@@ -32,7 +32,7 @@ public class GunController : MonoBehaviour
             {
                 shotCounter = timeBetweenShots;
 
-                BulletController newBullet = Instantiate(bullet, firePoint.position, firePoint.rotation) as BulletController;
+                BulletController newBullet = Instantiate(bullet, firePoint.position, firePoint.rotation);
                 newBullet.speed = shotSpeed;
             }
         }
