@@ -29,7 +29,7 @@ public class HealthBar : MonoBehaviour
             else
             {
                 mCurrentValue = health;
-                mCurrentPercent = (float) mCurrentValue / (float) (max - min);
+                mCurrentPercent = (float) mCurrentValue / (max - min);
             }
 
             ImgHealthBar.fillAmount = mCurrentPercent;
