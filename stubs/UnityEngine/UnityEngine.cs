@@ -137,7 +137,6 @@ public class GameObject : Object
     }
 
     public bool activeSelf { get; private set; } = true;
-    public GameObject gameObject => this;
     public Transform transform => GetComponent<Transform>();
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();

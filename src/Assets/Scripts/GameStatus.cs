@@ -67,7 +67,7 @@ public class GameStatus : MonoBehaviour
             curHealth = playerHealth;
         }
 
-        healthBar.gameObject.GetComponent<HealthBar>().SetHealth(curHealth);
+        healthBar.GetComponent<HealthBar>().SetHealth(curHealth);
     }
 
     // returns player curHealth and score
